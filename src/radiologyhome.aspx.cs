@@ -208,7 +208,7 @@ public partial class RD_RadiologyHome : System.Web.UI.Page
 
 
                         _nSlotCount = Conversions.ToInteger(Operators.DivideObject(nSlotCount, _sched["SlotDuation"]));                       
-                        for (int _intSlots = 0; _intSlots <= _nSlotCount - 1; _intSlots++)
+                        for (int _intSlots = 0, _nSlotTotal = _nSlotCount; _intSlots <= _nSlotTotal - 1; _intSlots++)
                         {
                             if (_intSlots != 0)
                             {
@@ -721,7 +721,7 @@ public partial class RD_RadiologyHome : System.Web.UI.Page
                         }
 
                         _nSlotCount = Conversions.ToInteger(Operators.DivideObject(nSlotCount, _sched["SlotDuation"]));
-                        for (int _intSlots = 0; _intSlots <= _nSlotCount - 1; _intSlots++)
+                        for (int _intSlots = 0, _nSlotTotal = _nSlotCount; _intSlots <= _nSlotTotal - 1; _intSlots++)
                         {
                             if (_intSlots != 0)
                             {
