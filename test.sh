@@ -3,7 +3,8 @@
 set -e
 cd "$(dirname "$0")"
 dotnet build tests/Radiology.Tests -v q -nologo
-mkdir -p run
+rm -rf run/tests
+mkdir -p run/tests
 set +e
 mono "${NUGET_PACKAGES:-$HOME/.nuget/packages}/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe" \
     tests/Radiology.Tests/bin/Debug/net48/Radiology.Tests.dll -noshadow -xml run/tests.xml

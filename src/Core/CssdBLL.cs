@@ -19,13 +19,13 @@ namespace Cylaza.Mediware.CAS.Core
         public DataTable GetScheduleForMachine(string machines, DateTime fromDate, DateTime toDate, string hoCode)
         {
             return DataAccess.GetDataTable(
-                "SELECT s.MachineCode, m.MachineName, @day || ' ' || s.FromTime AS FromTime, @day || ' ' || s.ToTime AS ToTime, s.SlotDuation, s.ISBREAK," +
-                " @day || ' ' || s.BreakStartTime AS BreakStartTime, @day || ' ' || s.BreakEndTime AS BreakEndTime" +
+                "SELECT s.MachineCode, m.MachineName, @from || ' ' || s.FromTime AS FromTime, @from || ' ' || s.ToTime AS ToTime, s.SlotDuation, s.ISBREAK," +
+                " @from || ' ' || s.BreakStartTime AS BreakStartTime, @from || ' ' || s.BreakEndTime AS BreakEndTime" +
                 " FROM MachineSchedules s JOIN Machines m ON m.MachineCode = s.MachineCode" +
                 " WHERE s.MachineCode IN (@codes) AND s.FromDate <= @to AND s.ToDate >= @from AND (@ho = '' OR m.HoCode = @ho)" +
                 " ORDER BY s.MachineCode, s.FromTime",
                 machines, new[] { "FromTime", "ToTime", "BreakStartTime", "BreakEndTime" },
-                "@day", DataAccess.DateText(fromDate), "@from", DataAccess.DateText(fromDate), "@to", DataAccess.DateText(toDate), "@ho", hoCode ?? "");
+                "@from", DataAccess.DateText(fromDate), "@to", DataAccess.DateText(toDate), "@ho", hoCode ?? "");
         }
 
         // The appointments of the listed machines on those days at that hospital (every hospital when hoCode

@@ -13,7 +13,7 @@ namespace Radiology.Tests
     public sealed class RunningSite : IDisposable
     {
         public const string Url = "http://127.0.0.1:8090/";
-        readonly string run = Path.Combine(Path.GetTempPath(), "radiology-run-" + Guid.NewGuid().ToString("N"));
+        readonly string run = SiteCopy.NewFolder();
         readonly Process start;
 
         public RunningSite()

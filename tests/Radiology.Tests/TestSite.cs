@@ -18,11 +18,17 @@ namespace Radiology.Tests
     {
         public static readonly string Repo = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../.."));
 
+        // A new folder under run/tests, which test.sh empties before each run.
+        public static string NewFolder()
+        {
+            return Path.Combine(Repo, "run/tests", Guid.NewGuid().ToString("N"));
+        }
+
         // A copy of the site in a folder of its own: the page, its web.config (changed by editWebConfig when given),
         // the schema, and in bin/ the site's assemblies as this test build holds them.
         public static string Make(Func<string, string> editWebConfig = null)
         {
-            string site = Path.Combine(Path.GetTempPath(), "radiology-site-" + Guid.NewGuid().ToString("N"));
+            string site = NewFolder();
             Directory.CreateDirectory(Path.Combine(site, "App_Data"));
             Directory.CreateDirectory(Path.Combine(site, "bin"));
             File.Copy(Path.Combine(Repo, "src/radiologyhome.aspx"), Path.Combine(site, "radiologyhome.aspx"));
@@ -43,7 +49,7 @@ namespace Radiology.Tests
 
         public TestDatabase(string folder = null)
         {
-            Folder = folder ?? Path.Combine(Path.GetTempPath(), "radiology-tests-" + Guid.NewGuid().ToString("N"));
+            Folder = folder ?? SiteCopy.NewFolder();
             Directory.CreateDirectory(Folder);
             if (folder == null)
                 AppDomain.CurrentDomain.SetData("DataDirectory", Folder);
