@@ -79,6 +79,7 @@ public partial class RD_RadiologyHome : System.Web.UI.Page
         DateTime dtTimeStart;
         bool _bBooked;
         string _strAppointmentMachineCodes;
+        string _strMachineCodes = "";
         DataRow[] _drApp, _drAppSlotBlock;
         Dictionary<string, string> _objData;
 
@@ -145,7 +146,7 @@ public partial class RD_RadiologyHome : System.Web.UI.Page
                 _objData = null;
                 return _objData;
             }
-            nCnt = dtMachineSchedule.Rows.Count;
+            nCnt = dtMachineSchedule.DefaultView.ToTable(true, "MachineCode").Rows.Count;
 
             nStart = Conversions.ToInteger(paramData["Page"]);
             nEnd = Conversions.ToInteger(paramData["DisplayCount"]);
@@ -173,7 +174,7 @@ public partial class RD_RadiologyHome : System.Web.UI.Page
                     DataRow _sched = _dr[_i];
 
                     curCol = curCol + 1;
-                    if (Operators.CompareString(lastCode, "", false) != 0 & _iCG > 1)
+                    if (_i > 0 & _iCG > 1)
                     {
 
                         curCol = curCol - 1;
@@ -273,7 +274,7 @@ public partial class RD_RadiologyHome : System.Web.UI.Page
                                         blockclass += " UnBlockEvent";
                                 }
 
-                                _strHtml.AppendLine("<div id='Blk" + Conversions.ToString(_iMCCount) + "_" + _sched["MachineCode"].ToString() + "' " + _sTag + " class='" + blockclass + "'  >" + _sImg + "<span class='AppTime'>" + dtTimeStart.ToString("HH:mm", CultureInfo.InvariantCulture) + "</span> - " + Strings.StrConv(_Remark, VbStrConv.ProperCase, 0) + " ");
+                                _strHtml.AppendLine("<div id='Blk" + Conversions.ToString(_iMCCount) + "_" + _sched["MachineCode"].ToString() + "' " + _sTag + " class='" + blockclass + "'  >" + _sImg + "<span class='AppTime'>" + dtTimeStart.ToString("HH:mm", CultureInfo.InvariantCulture) + "</span> - " + HttpUtility.HtmlEncode(Strings.StrConv(_Remark, VbStrConv.ProperCase, 0)) + " ");
                                 _strHtml.AppendLine("</div>");
                                 if ((_nSlotCount > 1))
                                 {
@@ -372,7 +373,7 @@ public partial class RD_RadiologyHome : System.Web.UI.Page
                                         {
                                             IOButton = "----" + " <div class='IOButtonLeft'>IP</div>";
                                         }
-                                        _strHtml.AppendLine("<div id='AppNewSlot" + Conversions.ToString(_iMCCount) + "_" + _sched["MachineCode"].ToString() + "' " + _sTag + " class='" + appviewclass + "'  >" + _sImg + "<span class='AppTime'>" + dtTimeStart.ToString("HH:mm", CultureInfo.InvariantCulture) + "</span> - " + Strings.StrConv(_Remark, VbStrConv.ProperCase, 0) + IOButton + " ");
+                                        _strHtml.AppendLine("<div id='AppNewSlot" + Conversions.ToString(_iMCCount) + "_" + _sched["MachineCode"].ToString() + "' " + _sTag + " class='" + appviewclass + "'  >" + _sImg + "<span class='AppTime'>" + dtTimeStart.ToString("HH:mm", CultureInfo.InvariantCulture) + "</span> - " + HttpUtility.HtmlEncode(Strings.StrConv(_Remark, VbStrConv.ProperCase, 0)) + IOButton + " ");
                                         _strHtml.AppendLine("</div>");
                                         if ((_nSlotCount > 1))
                                         {
@@ -476,7 +477,7 @@ public partial class RD_RadiologyHome : System.Web.UI.Page
                                     {
                                         IOButton = "----" + " <div class='IOButtonLeft'>IP</div>";
                                     }
-                                    _strHtml.AppendLine("<div id='AppNewSlot" + Conversions.ToString(_iMCCount) + "_" + _sched["MachineCode"].ToString() + "' " + _sTag + " class='" + appviewclass  + "'  >" + _sImg + "<span class='AppTime'>" + dtTimeStart.ToString("HH:mm", CultureInfo.InvariantCulture) + "</span> - " + Strings.StrConv(_Remark, VbStrConv.ProperCase, 0) + IOButton + " ");
+                                    _strHtml.AppendLine("<div id='AppNewSlot" + Conversions.ToString(_iMCCount) + "_" + _sched["MachineCode"].ToString() + "' " + _sTag + " class='" + appviewclass  + "'  >" + _sImg + "<span class='AppTime'>" + dtTimeStart.ToString("HH:mm", CultureInfo.InvariantCulture) + "</span> - " + HttpUtility.HtmlEncode(Strings.StrConv(_Remark, VbStrConv.ProperCase, 0)) + IOButton + " ");
                                     _strHtml.AppendLine("</div>");
                                     if ((_nSlotCount > 1))
                                     {
@@ -537,16 +538,16 @@ public partial class RD_RadiologyHome : System.Web.UI.Page
 
                         
                     }
-                    _strAppointmentMachineCodes = _strAppointmentMachineCodes + _sched["MachineCode"].ToString() + ",";
+                    _strMachineCodes = _strMachineCodes + _sched["MachineCode"].ToString() + ",";
                     schedulecount = schedulecount + 1;
                 }
 
             }
-            _strAppointmentMachineCodes = _strAppointmentMachineCodes.Remove(_strAppointmentMachineCodes.Length - 1);
+            _strMachineCodes = _strMachineCodes.TrimEnd(',');
 
             #endregion
 
-            _strRight.AppendLine(FillAppSummary(dtAppointment, sDate, sDate, _strAppointmentMachineCodes));
+            _strRight.AppendLine(FillAppSummary(dtAppointment, sDate, sDate, _strMachineCodes));
 
             _objData = new Dictionary<string, string>();
             _objData.Add("MainData", _strHtml.ToString());
@@ -585,6 +586,7 @@ public partial class RD_RadiologyHome : System.Web.UI.Page
         DateTime dtTimeStart;
         bool _bBooked;
         string _strAppointmentMachineCodes;
+        string _strMachineCodes = "";
         DataRow[] _drApp, _drAppSlotBlock;
         Dictionary<string, string> _objData;
 
@@ -649,7 +651,7 @@ public partial class RD_RadiologyHome : System.Web.UI.Page
                 _objData = null;
                 return _objData;
             }
-            nCnt = dtMachineSchedule.Rows.Count;
+            nCnt = dtMachineSchedule.DefaultView.ToTable(true, "MachineCode").Rows.Count;
 
             nStart = Conversions.ToInteger(paramData["Page"]);
             nEnd = Conversions.ToInteger(paramData["DisplayCount"]);
@@ -688,7 +690,7 @@ public partial class RD_RadiologyHome : System.Web.UI.Page
                     //---------
 
                     curCol = curCol + 1;
-                    if (Operators.CompareString(lastCode, "", false) != 0 & _iCG > 1)
+                    if (_i > 0 & _iCG > 1)
                     {
 
                         curCol = curCol - 1;
@@ -784,7 +786,7 @@ public partial class RD_RadiologyHome : System.Web.UI.Page
                                         blockclass += " UnBlockEvent";
                                 }
 
-                                _strHtml.AppendLine("<div id='Blk" + Conversions.ToString(_iMCCount) + "_" + _sched["MachineCode"].ToString() + "' " + _sTag + " class='" + blockclass + "'  >" + _sImg + "<span class='AppTime'>" + dtTimeStart.ToString("HH:mm", CultureInfo.InvariantCulture) + "</span> - " + Strings.StrConv(_Remark, VbStrConv.ProperCase, 0) + " ");
+                                _strHtml.AppendLine("<div id='Blk" + Conversions.ToString(_iMCCount) + "_" + _sched["MachineCode"].ToString() + "' " + _sTag + " class='" + blockclass + "'  >" + _sImg + "<span class='AppTime'>" + dtTimeStart.ToString("HH:mm", CultureInfo.InvariantCulture) + "</span> - " + HttpUtility.HtmlEncode(Strings.StrConv(_Remark, VbStrConv.ProperCase, 0)) + " ");
                                 _strHtml.AppendLine("</div>");
                                 if ((_nSlotCount > 1))
                                 {
@@ -907,7 +909,7 @@ public partial class RD_RadiologyHome : System.Web.UI.Page
                                                 _sImg = _sImg + "<img src='img/vvip.png' border='0'  style='margin-top: 0%;float:left;' class='ImgVVIP'   />";
                                             }
                                         }
-                                        _strHtml.AppendLine("<div id='AppNewSlot" + Conversions.ToString(_iMCCount) + "_" + _sched["MachineCode"].ToString() + "' " + _sTag + " class='" + appviewclass + "'  >" + _sImg + "<span class='AppTime'>" + dtTimeStart.ToString("HH:mm", CultureInfo.InvariantCulture) + "</span> - " + Strings.StrConv(_Remark, VbStrConv.ProperCase, 0) + IOButton + " ");
+                                        _strHtml.AppendLine("<div id='AppNewSlot" + Conversions.ToString(_iMCCount) + "_" + _sched["MachineCode"].ToString() + "' " + _sTag + " class='" + appviewclass + "'  >" + _sImg + "<span class='AppTime'>" + dtTimeStart.ToString("HH:mm", CultureInfo.InvariantCulture) + "</span> - " + HttpUtility.HtmlEncode(Strings.StrConv(_Remark, VbStrConv.ProperCase, 0)) + IOButton + " ");
                                         _strHtml.AppendLine("</div>");
                                         if ((_nSlotCount > 1))
                                         {
@@ -1037,7 +1039,7 @@ public partial class RD_RadiologyHome : System.Web.UI.Page
                                             _sImg = _sImg + "<img src='img/vvip.png' border='0'  style='margin-top: 0%;float:left;' class='ImgVVIP'   />";
                                         }
                                     }
-                                    _strHtml.AppendLine("<div id='AppNewSlot" + Conversions.ToString(_iMCCount) + "_" + _sched["MachineCode"].ToString() + "' " + _sTag + " class='" + appviewclass + "'  >" + _sImg + "<span class='AppTime'>" + dtTimeStart.ToString("HH:mm", CultureInfo.InvariantCulture) + "</span> - " + Strings.StrConv(_Remark, VbStrConv.ProperCase, 0) + IOButton + " ");
+                                    _strHtml.AppendLine("<div id='AppNewSlot" + Conversions.ToString(_iMCCount) + "_" + _sched["MachineCode"].ToString() + "' " + _sTag + " class='" + appviewclass + "'  >" + _sImg + "<span class='AppTime'>" + dtTimeStart.ToString("HH:mm", CultureInfo.InvariantCulture) + "</span> - " + HttpUtility.HtmlEncode(Strings.StrConv(_Remark, VbStrConv.ProperCase, 0)) + IOButton + " ");
                                     _strHtml.AppendLine("</div>");
                                     if ((_nSlotCount > 1))
                                     {
@@ -1101,16 +1103,16 @@ public partial class RD_RadiologyHome : System.Web.UI.Page
                             _strHtml.AppendLine(" </div>");
                         }
                     }
-                    _strAppointmentMachineCodes = _strAppointmentMachineCodes + _sched["MachineCode"].ToString() + ",";
+                    _strMachineCodes = _strMachineCodes + _sched["MachineCode"].ToString() + ",";
                     schedulecount = schedulecount + 1;
                 }
 
             }
-            _strAppointmentMachineCodes = _strAppointmentMachineCodes.Remove(_strAppointmentMachineCodes.Length - 1);
+            _strMachineCodes = _strMachineCodes.TrimEnd(',');
 
             #endregion
 
-            _strRight.AppendLine(FillAppSummary(dtAppointment, sDate, sDate, _strAppointmentMachineCodes));
+            _strRight.AppendLine(FillAppSummary(dtAppointment, sDate, sDate, _strMachineCodes));
 
             _objData = new Dictionary<string, string>();
             _objData.Add("MainData", _strHtml.ToString());
@@ -1279,7 +1281,7 @@ public partial class RD_RadiologyHome : System.Web.UI.Page
                                             blockclass += " UnBlockEvent";
                                     }
                                 }
-                                _strHtml.AppendLine("<div " + sDateRange + " class='" + blockclass + "'>" + "<span class='AppTime'>" + dtTimeStart.ToString("HH:mm", CultureInfo.InvariantCulture) + "</span> - " + _drAppSlotBlock[0]["AB_BlockRemarks"]);
+                                _strHtml.AppendLine("<div " + sDateRange + " class='" + blockclass + "'>" + "<span class='AppTime'>" + dtTimeStart.ToString("HH:mm", CultureInfo.InvariantCulture) + "</span> - " + HttpUtility.HtmlEncode(_drAppSlotBlock[0]["AB_BlockRemarks"].ToString()));
                                 _strHtml.AppendLine("</div>");
                                 if ((slotpos > 1))
                                 {

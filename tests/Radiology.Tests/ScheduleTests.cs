@@ -26,10 +26,10 @@ namespace Radiology.Tests
                 INSERT INTO SlotBlocks (EQ_CODE, BlockDate, EQ_BLOCKFROMTIME, EQ_BLOCKTOTIME, REMARKS) VALUES ('CT01', '2030-01-15', '09:15', '09:30', 'service');");
         }
 
-        void Book(string machine, string from, string to, string hoCode = "H1", string cancelled = "N", string confirmed = "N", string patientNo = "'P1'", string pttype = "NULL")
+        void Book(string machine, string from, string to, string hoCode = "H1", string cancelled = "N", string confirmed = "N", string patientNo = "'P1'", string pttype = "NULL", string name = "ann lee")
         {
             db.Execute("INSERT INTO Appointments (EQ_CODE, HoCode, BookDate, BOOK_FRMTIME, BOOK_TOTIME, BOOK_CANCEL, CONFIRMAPP, PTC_NAME, PT_NO, pttype) VALUES " +
-                $"('{machine}', '{hoCode}', '2030-01-15', '{from}', '{to}', '{cancelled}', '{confirmed}', 'ann lee', {patientNo}, {pttype})");
+                $"('{machine}', '{hoCode}', '2030-01-15', '{from}', '{to}', '{cancelled}', '{confirmed}', '{name}', {patientNo}, {pttype})");
         }
 
         Dictionary<string, string> SignedIn(Dictionary<string, string> paramData, string userCode = "U1")
@@ -137,8 +137,10 @@ namespace Radiology.Tests
         }
 
         [Fact]
-        public void WithOneMachineAPagePage1ShowsTheSecondMachine()
+        public void WithOneMachineAPagePage1ShowsTheSecondMachine_EvenWhenTheFirstHasTwoSessions()
         {
+            db.Execute("INSERT INTO MachineSchedules (MachineCode, FromDate, ToDate, FromTime, ToTime, SlotDuation) VALUES ('CT01', '2030-01-15', '2030-01-15', '11:00', '11:30', 15)");
+
             string mainData = SignedIn(Schedule.Params(Day, page: "1", displayCount: "1"))["MainData"];
 
             Assert.Equal(new[] { "Mri Room" }, Schedule.Columns(mainData).Keys);
@@ -167,6 +169,21 @@ namespace Radiology.Tests
 
             Assert.Contains("<img src='img/vip.png'", mainData);
             Assert.Contains("<img src='img/vvip.png'", mainData);
+        }
+
+        [Fact]
+        public void PatientNamesAndBlockRemarksShowAsText_InBothPageMethods()
+        {
+            Book("CT01", "09:00", "09:15", name: "ann <lee>");
+            Book("MR01", "09:00", "09:30", name: "bob & <co>");
+            db.Execute("UPDATE SlotBlocks SET REMARKS = 'tube <2h>'");
+
+            foreach (string mainData in new[] { SignedIn(Schedule.Params(Day))["MainData"], site.FillMachineSchedule(Schedule.Params(Day))["MainData"] })
+            {
+                Assert.Contains("</span> - Ann &lt;lee&gt; ", mainData);
+                Assert.Contains("</span> - Bob &amp; &lt;co&gt; ", mainData);
+                Assert.Contains("</span> - Tube &lt;2h&gt; ", mainData);
+            }
         }
 
         [Fact]
