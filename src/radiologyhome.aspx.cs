@@ -78,7 +78,7 @@ public partial class RD_RadiologyHome : System.Web.UI.Page
         StringBuilder _strRight = new StringBuilder();
         DateTime dtTimeStart;
         bool _bBooked;
-        string _strAppointmentMachineCodes;
+        string _strAppointmentRights;
         string _strMachineCodes = "";
         DataRow[] _drApp, _drAppSlotBlock;
         Dictionary<string, string> _objData;
@@ -96,7 +96,7 @@ public partial class RD_RadiologyHome : System.Web.UI.Page
         string _sFilter = "";
         _objMenu = new MenuBLL();
         DataTable _dtMenu = new DataTable();
-        _strAppointmentMachineCodes = "";
+        _strAppointmentRights = "";
         nTotalWidth = 27;
         _nSlotCount = 1;
         _bBooked = false;        
@@ -121,23 +121,23 @@ public partial class RD_RadiologyHome : System.Web.UI.Page
             if ((_dtMenu != null))
             {
                 if (_dtMenu.Select("[CMENU_UNIQUEID]='CREATEAPP'").Count() == 1)
-                    _strAppointmentMachineCodes = _strAppointmentMachineCodes + "A,";
+                    _strAppointmentRights = _strAppointmentRights + "A,";
                 if (_dtMenu.Select("[CMENU_UNIQUEID]='EDITAPP'").Count() == 1)
-                    _strAppointmentMachineCodes = _strAppointmentMachineCodes + "E,";
+                    _strAppointmentRights = _strAppointmentRights + "E,";
                 if (_dtMenu.Select("[CMENU_UNIQUEID]='VIEWAPP'").Count() == 1)
-                    _strAppointmentMachineCodes = _strAppointmentMachineCodes + "V,";
+                    _strAppointmentRights = _strAppointmentRights + "V,";
                 if (_dtMenu.Select("[CMENU_UNIQUEID]='CANCELAPP'").Count() == 1)
-                    _strAppointmentMachineCodes = _strAppointmentMachineCodes + "CA,";
+                    _strAppointmentRights = _strAppointmentRights + "CA,";
                 if (_dtMenu.Select("[CMENU_UNIQUEID]='PRINTAPPSLIP'").Count() == 1)
-                    _strAppointmentMachineCodes = _strAppointmentMachineCodes + "PR,";
+                    _strAppointmentRights = _strAppointmentRights + "PR,";
                 if (_dtMenu.Select("[CMENU_UNIQUEID]='APPARRIVAL'").Count() == 1)
-                    _strAppointmentMachineCodes = _strAppointmentMachineCodes + "AR,";
+                    _strAppointmentRights = _strAppointmentRights + "AR,";
                 if (_dtMenu.Select("[CMENU_UNIQUEID]='APPCCP'").Count() == 1)
-                    _strAppointmentMachineCodes = _strAppointmentMachineCodes + "CCP,";
+                    _strAppointmentRights = _strAppointmentRights + "CCP,";
                 if (_dtMenu.Select("[CMENU_UNIQUEID]='BLOCKAPP'").Count() == 1)
-                    _strAppointmentMachineCodes = _strAppointmentMachineCodes + "B,";
+                    _strAppointmentRights = _strAppointmentRights + "B,";
                 if (_dtMenu.Select("[CMENU_UNIQUEID]='UNBLOCKAPP'").Count() == 1)
-                    _strAppointmentMachineCodes = _strAppointmentMachineCodes + "U,";
+                    _strAppointmentRights = _strAppointmentRights + "U,";
 
             }
 
@@ -259,7 +259,7 @@ public partial class RD_RadiologyHome : System.Web.UI.Page
                                 _sTag = _sTag + " data-app='" + _drAppSlotBlock[0]["EQ_BLOCK_NO"].ToString() + "'";
                                 _sTag = _sTag + " data-slot='" + dtTimeStart.ToString("HH:mm", CultureInfo.InvariantCulture) + "-" + _sched["SlotDuation"] + "'";
                                 _sTag = _sTag + " data-token='" + Conversions.ToString(sleft) + "'";
-                                _sTag = _sTag + " data-rights='" + _strAppointmentMachineCodes + "'";
+                                _sTag = _sTag + " data-rights='" + _strAppointmentRights + "'";
                                 if (_nSlotCount > 1)
                                 {
                                     _sTag = _sTag + " style='height:" + Conversions.ToString((nTotalWidth * _nSlotCount - 14)) + "px;'";
@@ -343,7 +343,7 @@ public partial class RD_RadiologyHome : System.Web.UI.Page
                                         _sTag = _sTag + " data-slot='" + dtTimeStart.ToString("HH:mm", CultureInfo.InvariantCulture) + "-" + _sched["SlotDuation"] + "'";
                                         _sTag = _sTag + " data-token='" + Conversions.ToString(sleft) + "'";
                                         _sTag = _sTag + " data-arrived='" + _drApp[0]["PTC_MARK"] + "'";
-                                        _sTag = _sTag + " data-rights='" + _strAppointmentMachineCodes + "'";
+                                        _sTag = _sTag + " data-rights='" + _strAppointmentRights + "'";
 
                                         if (!Information.IsDBNull((_drApp[0]["PTC_MARK"])))
                                         {
@@ -393,7 +393,7 @@ public partial class RD_RadiologyHome : System.Web.UI.Page
                                         _sTag = _sTag + " data-doc='" + Strings.StrConv(Conversions.ToString(_sched["MachineName"]), VbStrConv.ProperCase, 0) + "'";
                                         _sTag = _sTag + " data-slot='" + dtTimeStart.ToString("HH:mm", CultureInfo.InvariantCulture) + "-" + _sched["SlotDuation"] + "'";
                                         _sTag = _sTag + " data-token='" + Conversions.ToString(sleft) + "'";
-                                        _sTag = _sTag + " data-rights='" + _strAppointmentMachineCodes + "'";
+                                        _sTag = _sTag + " data-rights='" + _strAppointmentRights + "'";
 
                                         DateTime parseDate2;
                                         if(DateTime.TryParseExact(sDate.ToString("dd/MM/yyyy", CultureInfo.InvariantCulture) + " " + dtTimeStart.ToString("HH:mm:ss", CultureInfo.InvariantCulture), "dd/MM/yyyy HH:mm:ss", CultureInfo.InvariantCulture, DateTimeStyles.AdjustToUniversal, out parseDate2))
@@ -447,7 +447,7 @@ public partial class RD_RadiologyHome : System.Web.UI.Page
                                     _sTag = _sTag + " data-slot='" + dtTimeStart.ToString("HH:mm", CultureInfo.InvariantCulture) + "-" + _sched["SlotDuation"] + "'";
                                     _sTag = _sTag + " data-token='" + Conversions.ToString(sleft) + "'";
                                     _sTag = _sTag + " data-arrived='" + _drApp[0]["PTC_MARK"] + "'";
-                                    _sTag = _sTag + " data-rights='" + _strAppointmentMachineCodes + "'";
+                                    _sTag = _sTag + " data-rights='" + _strAppointmentRights + "'";
 
                                     if (!Information.IsDBNull((_drApp[0]["PTC_MARK"])))
                                     {
@@ -497,7 +497,7 @@ public partial class RD_RadiologyHome : System.Web.UI.Page
                                     _sTag = _sTag + " data-doc='" + Strings.StrConv(Conversions.ToString(_sched["MachineName"]), VbStrConv.ProperCase, 0) + "'";
                                     _sTag = _sTag + " data-slot='" + dtTimeStart.ToString("HH:mm", CultureInfo.InvariantCulture) + "-" + _sched["SlotDuation"] + "'";
                                     _sTag = _sTag + " data-token='" + Conversions.ToString(sleft) + "'";
-                                    _sTag = _sTag + " data-rights='" + _strAppointmentMachineCodes + "'";
+                                    _sTag = _sTag + " data-rights='" + _strAppointmentRights + "'";
 
                                     DateTime parseDate3;
                                     if (DateTime.TryParseExact(sDate.ToString("dd/MM/yyyy", CultureInfo.InvariantCulture) + " " + dtTimeStart.ToString("HH:mm:ss", CultureInfo.InvariantCulture), "dd/MM/yyyy HH:mm:ss", CultureInfo.InvariantCulture, DateTimeStyles.AdjustToUniversal, out parseDate3))
@@ -585,7 +585,7 @@ public partial class RD_RadiologyHome : System.Web.UI.Page
         StringBuilder _strRight = new StringBuilder();
         DateTime dtTimeStart;
         bool _bBooked;
-        string _strAppointmentMachineCodes;
+        string _strAppointmentRights;
         string _strMachineCodes = "";
         DataRow[] _drApp, _drAppSlotBlock;
         Dictionary<string, string> _objData;
@@ -603,7 +603,7 @@ public partial class RD_RadiologyHome : System.Web.UI.Page
         string _sFilter = "";
         _objMenu = new MenuBLL();
         DataTable _dtMenu = new DataTable();
-        _strAppointmentMachineCodes = "";
+        _strAppointmentRights = "";
         nTotalWidth = 27;
         _nSlotCount = 1;
         _bBooked = false;
@@ -628,23 +628,23 @@ public partial class RD_RadiologyHome : System.Web.UI.Page
             _dtMenu = _objMenu.GetUserMenuData(Conversions.ToString(System.Web.HttpContext.Current.Session["HoCode"]), Conversions.ToString(System.Web.HttpContext.Current.Session["UserCode"]), Conversions.ToString(System.Web.HttpContext.Current.Session["UserName"]), "RD", "S", "");
             
                 if (_dtMenu.Select("[CMENU_UNIQUEID]='CREATEAPP'").Count() == 1)
-                    _strAppointmentMachineCodes = _strAppointmentMachineCodes + "A,";
+                    _strAppointmentRights = _strAppointmentRights + "A,";
                 if (_dtMenu.Select("[CMENU_UNIQUEID]='EDITAPP'").Count() == 1)
-                    _strAppointmentMachineCodes = _strAppointmentMachineCodes + "E,";
+                    _strAppointmentRights = _strAppointmentRights + "E,";
                 if (_dtMenu.Select("[CMENU_UNIQUEID]='VIEWAPP'").Count() == 1)
-                    _strAppointmentMachineCodes = _strAppointmentMachineCodes + "V,";
+                    _strAppointmentRights = _strAppointmentRights + "V,";
                 if (_dtMenu.Select("[CMENU_UNIQUEID]='CANCELAPP'").Count() == 1)
-                    _strAppointmentMachineCodes = _strAppointmentMachineCodes + "CA,";
+                    _strAppointmentRights = _strAppointmentRights + "CA,";
                 if (_dtMenu.Select("[CMENU_UNIQUEID]='PRINTAPPSLIP'").Count() == 1)
-                    _strAppointmentMachineCodes = _strAppointmentMachineCodes + "PR,";
+                    _strAppointmentRights = _strAppointmentRights + "PR,";
                 if (_dtMenu.Select("[CMENU_UNIQUEID]='APPARRIVAL'").Count() == 1)
-                    _strAppointmentMachineCodes = _strAppointmentMachineCodes + "AR,";
+                    _strAppointmentRights = _strAppointmentRights + "AR,";
                 if (_dtMenu.Select("[CMENU_UNIQUEID]='APPCCP'").Count() == 1)
-                    _strAppointmentMachineCodes = _strAppointmentMachineCodes + "CCP,";
+                    _strAppointmentRights = _strAppointmentRights + "CCP,";
                 if (_dtMenu.Select("[CMENU_UNIQUEID]='BLOCKAPP'").Count() == 1)
-                    _strAppointmentMachineCodes = _strAppointmentMachineCodes + "B,";
+                    _strAppointmentRights = _strAppointmentRights + "B,";
                 if (_dtMenu.Select("[CMENU_UNIQUEID]='UNBLOCKAPP'").Count() == 1)
-                    _strAppointmentMachineCodes = _strAppointmentMachineCodes + "U,";
+                    _strAppointmentRights = _strAppointmentRights + "U,";
 
             if (dtMachineSchedule.Rows.Count == 0)
             {
@@ -766,7 +766,7 @@ public partial class RD_RadiologyHome : System.Web.UI.Page
                                 _sTag = _sTag + " data-app='" + _drAppSlotBlock[0]["EQ_BLOCK_NO"].ToString() + "'";
                                 _sTag = _sTag + " data-slot='" + dtTimeStart.ToString("HH:mm", CultureInfo.InvariantCulture) + "-" + _sched["SlotDuation"] + "'";
                                 _sTag = _sTag + " data-token='" + Conversions.ToString(sleft) + "'";
-                                _sTag = _sTag + " data-rights='" + _strAppointmentMachineCodes + "'";
+                                _sTag = _sTag + " data-rights='" + _strAppointmentRights + "'";
                                 if (_nSlotCount > 1)
                                 {
                                     _sTag = _sTag + " style='height:" + Conversions.ToString((nTotalWidth * _nSlotCount - 14)) + "px;'";
@@ -854,7 +854,7 @@ public partial class RD_RadiologyHome : System.Web.UI.Page
                                         _sTag = _sTag + " data-slot='" + dtTimeStart.ToString("HH:mm", CultureInfo.InvariantCulture) + "-" + _sched["SlotDuation"] + "'";
                                         _sTag = _sTag + " data-token='" + Conversions.ToString(sleft) + "'";
                                         _sTag = _sTag + " data-arrived='" + _drApp[0]["PTC_MARK"] + "'";
-                                        _sTag = _sTag + " data-rights='" + _strAppointmentMachineCodes + "'";
+                                        _sTag = _sTag + " data-rights='" + _strAppointmentRights + "'";
                                         if (!Information.IsDBNull((_drApp[0]["PTC_MARK"])))
                                         {
                                             _sImg = _sImg + "<img src='../img/Arrived.png' border='0' class='Arrived' title='Patient Arrived' >";
@@ -937,7 +937,7 @@ public partial class RD_RadiologyHome : System.Web.UI.Page
                                         _sTag = _sTag + " data-doc='" + Strings.StrConv(Conversions.ToString(_sched["MachineName"]), VbStrConv.ProperCase, 0) + "'";
                                         _sTag = _sTag + " data-slot='" + dtTimeStart.ToString("HH:mm", CultureInfo.InvariantCulture) + "-" + _sched["SlotDuation"] + "'";
                                         _sTag = _sTag + " data-token='" + Conversions.ToString(sleft) + "'";
-                                        _sTag = _sTag + " data-rights='" + _strAppointmentMachineCodes + "'";
+                                        _sTag = _sTag + " data-rights='" + _strAppointmentRights + "'";
 
                                         DateTime parseDate3;
                                         if (DateTime.TryParseExact(sDate.ToString("dd/MM/yyyy", CultureInfo.InvariantCulture) + " " + dtTimeStart.ToString("HH:mm:ss", CultureInfo.InvariantCulture), "dd/MM/yyyy HH:mm:ss", CultureInfo.InvariantCulture, DateTimeStyles.AdjustToUniversal, out parseDate3))
@@ -993,7 +993,7 @@ public partial class RD_RadiologyHome : System.Web.UI.Page
                                     _sTag = _sTag + " data-slot='" + dtTimeStart.ToString("HH:mm", CultureInfo.InvariantCulture) + "-" + _sched["SlotDuation"] + "'";
                                     _sTag = _sTag + " data-token='" + Conversions.ToString(sleft) + "'";
                                     _sTag = _sTag + " data-arrived='" + _drApp[0]["PTC_MARK"] + "'";
-                                    _sTag = _sTag + " data-rights='" + _strAppointmentMachineCodes + "'";
+                                    _sTag = _sTag + " data-rights='" + _strAppointmentRights + "'";
 
                                     if (!Information.IsDBNull((_drApp[0]["PTC_MARK"])))
                                     {
@@ -1059,7 +1059,7 @@ public partial class RD_RadiologyHome : System.Web.UI.Page
                                     _sTag = _sTag + " data-doc='" + Strings.StrConv(Conversions.ToString(_sched["MachineName"]), VbStrConv.ProperCase, 0) + "'";
                                     _sTag = _sTag + " data-slot='" + dtTimeStart.ToString("HH:mm", CultureInfo.InvariantCulture) + "-" + _sched["SlotDuation"] + "'";
                                     _sTag = _sTag + " data-token='" + Conversions.ToString(sleft) + "'";
-                                    _sTag = _sTag + " data-rights='" + _strAppointmentMachineCodes + "'";
+                                    _sTag = _sTag + " data-rights='" + _strAppointmentRights + "'";
 
                                     DateTime parseDate3;
                                     if (DateTime.TryParseExact(sDate.ToString("dd/MM/yyyy", CultureInfo.InvariantCulture) + " " + dtTimeStart.ToString("HH:mm:ss", CultureInfo.InvariantCulture), "dd/MM/yyyy HH:mm:ss", CultureInfo.InvariantCulture, DateTimeStyles.AdjustToUniversal, out parseDate3))
