@@ -278,7 +278,7 @@ public partial class RD_RadiologyHome : System.Web.UI.Page
                                 _strHtml.AppendLine("</div>");
                                 if ((_nSlotCount > 1))
                                 {
-                                    sleft = Conversions.ToInteger(Operators.AddObject(sleft, _nSlotCount));
+                                    sleft += _nSlotCount;
                                 }
                                 _sTag = "";
                                 _iMCCount = _iMCCount + 1;
@@ -299,7 +299,7 @@ public partial class RD_RadiologyHome : System.Web.UI.Page
                                     _sTag = "";
                                     if ((_nSlotCount > 1))
                                     {
-                                        sleft = Conversions.ToInteger(Operators.AddObject(sleft, _nSlotCount));
+                                        sleft += _nSlotCount;
                                     }
                                     if (_nSlotCount > 1)
                                     {
@@ -377,7 +377,7 @@ public partial class RD_RadiologyHome : System.Web.UI.Page
                                         _strHtml.AppendLine("</div>");
                                         if ((_nSlotCount > 1))
                                         {
-                                            sleft = Conversions.ToInteger(Operators.AddObject(sleft, _nSlotCount));
+                                            sleft += _nSlotCount;
                                         }
                                         _sTag = "";
                                         _iMCCount = _iMCCount + 1;
@@ -481,7 +481,7 @@ public partial class RD_RadiologyHome : System.Web.UI.Page
                                     _strHtml.AppendLine("</div>");
                                     if ((_nSlotCount > 1))
                                     {
-                                        sleft = Conversions.ToInteger(Operators.AddObject(sleft, _nSlotCount));
+                                        sleft += _nSlotCount;
                                     }
                                     _sTag = "";
                                     _iMCCount = _iMCCount + 1;
@@ -790,7 +790,7 @@ public partial class RD_RadiologyHome : System.Web.UI.Page
                                 _strHtml.AppendLine("</div>");
                                 if ((_nSlotCount > 1))
                                 {
-                                    sleft = Conversions.ToInteger(Operators.AddObject(sleft, _nSlotCount));
+                                    sleft += _nSlotCount;
                                 }
                                 _sTag = "";
                                 _iMCCount = _iMCCount + 1;
@@ -809,7 +809,7 @@ public partial class RD_RadiologyHome : System.Web.UI.Page
 
                                     if ((_nSlotCount > 1))
                                     {
-                                        sleft = Conversions.ToInteger(Operators.AddObject(sleft, _nSlotCount));
+                                        sleft += _nSlotCount;
                                     }
                                     _sTag = "";
                                     if (_nSlotCount > 1)
@@ -913,7 +913,7 @@ public partial class RD_RadiologyHome : System.Web.UI.Page
                                         _strHtml.AppendLine("</div>");
                                         if ((_nSlotCount > 1))
                                         {
-                                            sleft = Conversions.ToInteger(Operators.AddObject(sleft, _nSlotCount));
+                                            sleft += _nSlotCount;
                                         }
                                         _sTag = "";
                                         _iMCCount = _iMCCount + 1;
@@ -1043,7 +1043,7 @@ public partial class RD_RadiologyHome : System.Web.UI.Page
                                     _strHtml.AppendLine("</div>");
                                     if ((_nSlotCount > 1))
                                     {
-                                        sleft = Conversions.ToInteger(Operators.AddObject(sleft, _nSlotCount));
+                                        sleft += _nSlotCount;
                                     }
                                     _sTag = "";
                                     _iMCCount = _iMCCount + 1;
