@@ -663,13 +663,9 @@ public partial class RD_RadiologyHome : System.Web.UI.Page
             string[] _sMachineCodes = AvailableMachines.Split(',');
             string lastCode = "";
             int _iCG = 0;
-            int _iNoOfSch = 0;
+            int _iUnlockSlots = 0;
 
-            _iNoOfSch = Conversions.ToInteger(System.Configuration.ConfigurationManager.AppSettings["UnLockSlotsinRadiologyApp"]);
-            if ((_iNoOfSch == null))
-            {
-                _iNoOfSch = 0;
-            }
+            _iUnlockSlots = Conversions.ToInteger(System.Configuration.ConfigurationManager.AppSettings["UnLockSlotsinRadiologyApp"]);
 
             int schedulecount = 0;
             int _iMC = 1;
@@ -777,7 +773,7 @@ public partial class RD_RadiologyHome : System.Web.UI.Page
                                 if (DateTime.TryParseExact(sDate.ToString("dd/MM/yyyy", CultureInfo.InvariantCulture) + " " + Convert.ToDateTime(_drAppSlotBlock[0]["EQ_BLOCKTOTIME"]).ToString("HH:mm:ss", CultureInfo.InvariantCulture), "dd/MM/yyyy HH:mm:ss", CultureInfo.InvariantCulture, DateTimeStyles.AdjustToUniversal, out immediateparseDate))
                                 {
                                     immediateparseDate = immediateparseDate.AddMinutes(Convert.ToDouble(_sched["SlotDuation"]));
-                                    if (_iNoOfSch == 1)
+                                    if (_iUnlockSlots == 1)
                                     {
                                         if (DateTime.Compare(immediateparseDate.Date, DateTime.Now.Date) == 0)
                                             blockclass += " UnBlockEvent";
@@ -883,7 +879,7 @@ public partial class RD_RadiologyHome : System.Web.UI.Page
                                         if (DateTime.TryParseExact(sDate.ToString("dd/MM/yyyy", CultureInfo.InvariantCulture) + " " + dtTimeStart.ToString("HH:mm:ss", CultureInfo.InvariantCulture), "dd/MM/yyyy HH:mm:ss", CultureInfo.InvariantCulture, DateTimeStyles.AdjustToUniversal, out parseDate))
                                         {
                                             parseDate = parseDate.AddMinutes(Convert.ToDouble(_sched["SlotDuation"]));
-                                            if (_iNoOfSch == 1)
+                                            if (_iUnlockSlots == 1)
                                             {
                                                 if (DateTime.Compare(parseDate.Date, DateTime.Now.Date) >= 0)
                                                     appviewclass += " EditEvent";
@@ -942,7 +938,7 @@ public partial class RD_RadiologyHome : System.Web.UI.Page
                                         DateTime parseDate3;
                                         if (DateTime.TryParseExact(sDate.ToString("dd/MM/yyyy", CultureInfo.InvariantCulture) + " " + dtTimeStart.ToString("HH:mm:ss", CultureInfo.InvariantCulture), "dd/MM/yyyy HH:mm:ss", CultureInfo.InvariantCulture, DateTimeStyles.AdjustToUniversal, out parseDate3))
                                         {
-                                            if (_iNoOfSch == 1)
+                                            if (_iUnlockSlots == 1)
                                             {
                                                 if (DateTime.Compare(parseDate3.Date, DateTime.Now.Date) >= 0)
                                                     appviewclass += " NewEvent";
@@ -1014,7 +1010,7 @@ public partial class RD_RadiologyHome : System.Web.UI.Page
                                     if (DateTime.TryParseExact(sDate.ToString("dd/MM/yyyy", CultureInfo.InvariantCulture) + " " + dtTimeStart.ToString("HH:mm:ss", CultureInfo.InvariantCulture), "dd/MM/yyyy HH:mm:ss", CultureInfo.InvariantCulture, DateTimeStyles.AdjustToUniversal, out parseDate))
                                     {
                                         parseDate = parseDate.AddMinutes(Convert.ToDouble(_sched["SlotDuation"]));
-                                        if (_iNoOfSch == 1)
+                                        if (_iUnlockSlots == 1)
                                         {
                                             if (DateTime.Compare(parseDate.Date, DateTime.Now.Date) >= 0)
                                                 appviewclass += " EditEvent";
@@ -1064,7 +1060,7 @@ public partial class RD_RadiologyHome : System.Web.UI.Page
                                     DateTime parseDate3;
                                     if (DateTime.TryParseExact(sDate.ToString("dd/MM/yyyy", CultureInfo.InvariantCulture) + " " + dtTimeStart.ToString("HH:mm:ss", CultureInfo.InvariantCulture), "dd/MM/yyyy HH:mm:ss", CultureInfo.InvariantCulture, DateTimeStyles.AdjustToUniversal, out parseDate3))
                                     {
-                                        if (_iNoOfSch == 1)
+                                        if (_iUnlockSlots == 1)
                                         {
                                             if (DateTime.Compare(parseDate3.Date, DateTime.Now.Date) >= 0)
                                                 appviewclass += " NewEvent";
