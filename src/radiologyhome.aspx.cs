@@ -1144,8 +1144,6 @@ public partial class RD_RadiologyHome : System.Web.UI.Page
 
         StringBuilder _strHtml = new StringBuilder();
         UserRightsDto objSecu = new UserRightsDto();
-        UserRightsDto objSluts = new UserRightsDto();
-        UserProfileBLL objUsrProfile = new UserProfileBLL();
 
         string _sFilter = "";
         DateTime dtDate = default(DateTime);
@@ -1213,19 +1211,19 @@ public partial class RD_RadiologyHome : System.Web.UI.Page
             nCnt = lstDoctor.Count;
             _strHtml.Append("<div style='width:100%; overflow:auto'>");
             curCol = 0;
-            foreach (DoctorDto lstDocCode in lstDoctor)
+            foreach (DoctorDto objDoctor in lstDoctor)
             {
                 curCol = curCol + 1;            
                 if (curCol >= nCurrentPage * nEnd + 1 & curCol < nCurrentPage * nEnd + 1 + nEnd)
                 {
                     nSlotCount = Conversions.ToInteger(Interaction.IIf((nCnt < nEnd), nCnt, nEnd));
                     _strHtml.Append("<div class='divDocOuter' style='width:" + Interaction.IIf((nCnt < nEnd), Conversion.Int(100d / nCnt), Conversion.Int(100d / nEnd)) + "%'>");
-                    _strHtml.AppendLine("<div title='Dr. " + Strings.StrConv(lstDocCode.DocName.Trim() + " (" + lstDocCode.Speciality.Trim(), VbStrConv.ProperCase, 0) + ")' class='DoctorHead'>Dr. " + Strings.StrConv(lstDocCode.DocName.Trim() + " (" + lstDocCode.Speciality.Trim(), VbStrConv.ProperCase, 0) + ")</div>");
+                    _strHtml.AppendLine("<div title='Dr. " + Strings.StrConv(objDoctor.DocName.Trim() + " (" + objDoctor.Speciality.Trim(), VbStrConv.ProperCase, 0) + ")' class='DoctorHead'>Dr. " + Strings.StrConv(objDoctor.DocName.Trim() + " (" + objDoctor.Speciality.Trim(), VbStrConv.ProperCase, 0) + ")</div>");
                     _strHtml.AppendLine("    <div class='DocDiv' id='DocDiv" + Conversions.ToString(curCol) + "'>");
                     slotpos = 1;
                     sleft = 1;
                     _bBooked = false;
-                    foreach (DataRow _sched in dtMachineSchedule.Select("[DocCode]='" + lstDocCode.DoCode + "'"))
+                    foreach (DataRow _sched in dtMachineSchedule.Select("[DocCode]='" + objDoctor.DoCode + "'"))
                     {
                         _bBooked = true;
                         dtTimeStart = Conversions.ToDate(_sched["fromTime"]);
@@ -1238,7 +1236,7 @@ public partial class RD_RadiologyHome : System.Web.UI.Page
                         while (Operators.ConditionalCompareObjectLessEqual(dtTimeStart, _sched["ToTime"], false))
                         {
                             sleft = sleft + 1;
-                            _sFilter = "[AB_DoctorCode]='" + lstDocCode.DoCode + "' and ";
+                            _sFilter = "[AB_DoctorCode]='" + objDoctor.DoCode + "' and ";
                             _sFilter = _sFilter + Conversions.ToString(Conversion.Val(dtTimeStart.ToString("HHmm", CultureInfo.InvariantCulture))) + " >= [AB_AppNFrom] and ";
                             _sFilter = _sFilter + Conversions.ToString(Conversion.Val(dtTimeStart.ToString("HHmm", CultureInfo.InvariantCulture))) + " <= [AB_AppNTo] ";
 
@@ -1250,20 +1248,20 @@ public partial class RD_RadiologyHome : System.Web.UI.Page
                                 nSlotCount = Convert.ToInt32(DateAndTime.DateDiff(DateInterval.Minute, Conversions.ToDate(_drAppSlotBlock[0]["AB_AppFrom"]), Conversions.ToDate(_drAppSlotBlock[0]["AB_AppTo"]),
                                     FirstDayOfWeek.Sunday, FirstWeekOfYear.Jan1));
                                 slotpos = Conversions.ToInteger(Operators.AddObject(Operators.DivideObject(nSlotCount, _sched["SlotDuation"]), 1));
-                                var sDateRange = " data-date='" + _sched["datestring"] + "'";
-                                sDateRange = Conversions.ToString((Operators.ConcatenateObject(sDateRange + " data-doc='", _sched["DocCode"]) + "'"));
-                                sDateRange = sDateRange + " data-slot='" + dtTimeStart.ToString("HH:mm", CultureInfo.InvariantCulture) + "'";
+                                var _sTag = " data-date='" + _sched["datestring"] + "'";
+                                _sTag = Conversions.ToString((Operators.ConcatenateObject(_sTag + " data-doc='", _sched["DocCode"]) + "'"));
+                                _sTag = _sTag + " data-slot='" + dtTimeStart.ToString("HH:mm", CultureInfo.InvariantCulture) + "'";
 
-                                sDateRange = Conversions.ToString((Operators.ConcatenateObject(sDateRange + " data-Sch='", _sched["ScheduleCode"]) + "'"));
+                                _sTag = Conversions.ToString((Operators.ConcatenateObject(_sTag + " data-Sch='", _sched["ScheduleCode"]) + "'"));
 
-                                sDateRange = sDateRange + " data-mode='B'";
-                                sDateRange = Conversions.ToString((Operators.ConcatenateObject(sDateRange + " data-app='", _drAppSlotBlock[0]["APBLK_NO"]) + "'"));
-                                sDateRange = sDateRange + " id='divSlot" + dtDate.ToString("yyyyMMdd", CultureInfo.InvariantCulture) + dtTimeStart.ToString("HHmm", CultureInfo.InvariantCulture) + Conversions.ToString(sleft) + Conversions.ToString(curCol) + "'";
-                                sDateRange = sDateRange + " data-token='" + Conversions.ToString(sleft) + "'";
+                                _sTag = _sTag + " data-mode='B'";
+                                _sTag = Conversions.ToString((Operators.ConcatenateObject(_sTag + " data-app='", _drAppSlotBlock[0]["APBLK_NO"]) + "'"));
+                                _sTag = _sTag + " id='divSlot" + dtDate.ToString("yyyyMMdd", CultureInfo.InvariantCulture) + dtTimeStart.ToString("HHmm", CultureInfo.InvariantCulture) + Conversions.ToString(sleft) + Conversions.ToString(curCol) + "'";
+                                _sTag = _sTag + " data-token='" + Conversions.ToString(sleft) + "'";
                                
                                 if (slotpos > 1)
                                 {
-                                    sDateRange = sDateRange + " style='height:" + Conversions.ToString((nTotalWidth * slotpos - 14)) + "px;'";
+                                    _sTag = _sTag + " style='height:" + Conversions.ToString((nTotalWidth * slotpos - 14)) + "px;'";
                                 }
 
                                 string blockclass = "appblock WCPer ";
@@ -1277,7 +1275,7 @@ public partial class RD_RadiologyHome : System.Web.UI.Page
                                             blockclass += " UnBlockEvent";
                                     }
                                 }
-                                _strHtml.AppendLine("<div " + sDateRange + " class='" + blockclass + "'>" + "<span class='AppTime'>" + dtTimeStart.ToString("HH:mm", CultureInfo.InvariantCulture) + "</span> - " + HttpUtility.HtmlEncode(_drAppSlotBlock[0]["AB_BlockRemarks"].ToString()));
+                                _strHtml.AppendLine("<div " + _sTag + " class='" + blockclass + "'>" + "<span class='AppTime'>" + dtTimeStart.ToString("HH:mm", CultureInfo.InvariantCulture) + "</span> - " + HttpUtility.HtmlEncode(_drAppSlotBlock[0]["AB_BlockRemarks"].ToString()));
                                 _strHtml.AppendLine("</div>");
                                 if ((slotpos > 1))
                                 {
