@@ -40,9 +40,7 @@ public partial class RD_RadiologyHome : System.Web.UI.Page
     {
         if (!IsPostBack)
         {
-            GenFunction _objGen;
-            _objGen = new GenFunction();
-            _objGen.CheckSession();
+            new GenFunction().CheckSession();
 
             FillMachines();
 
@@ -56,8 +54,7 @@ public partial class RD_RadiologyHome : System.Web.UI.Page
     private void FillMachines()
     {
         CssdBLL objCssd = new CssdBLL();
-        DataTable dt = new DataTable();
-        dt = objCssd.GetMachines("R", "");
+        DataTable dt = objCssd.GetMachines("R", "");
 
         grdMachines.DataSource = dt;
         grdMachines.DataBind();
@@ -143,8 +140,7 @@ public partial class RD_RadiologyHome : System.Web.UI.Page
 
             if (dtMachineSchedule.Rows.Count == 0)
             {
-                _objData = null;
-                return _objData;
+                return null;
             }
             nCnt = dtMachineSchedule.DefaultView.ToTable(true, "MachineCode").Rows.Count;
 
@@ -648,8 +644,7 @@ public partial class RD_RadiologyHome : System.Web.UI.Page
 
             if (dtMachineSchedule.Rows.Count == 0)
             {
-                _objData = null;
-                return _objData;
+                return null;
             }
             nCnt = dtMachineSchedule.DefaultView.ToTable(true, "MachineCode").Rows.Count;
 
@@ -1320,7 +1315,6 @@ public partial class RD_RadiologyHome : System.Web.UI.Page
     private static string FillAppSummary(DataTable _dtApp, DateTime dFromdate, DateTime dToDate, string MachCode = "")
     {
         StringBuilder _strHtml = new StringBuilder();
-        string _returnRightPanelData;
         int nCount = 0;
 
         _strHtml.AppendLine("   <h1 class='AppStatus'>Appointment Summary</h1>");
@@ -1348,8 +1342,7 @@ public partial class RD_RadiologyHome : System.Web.UI.Page
 
         _strHtml.AppendLine(" <input type='hidden' id='txtSelectedDoctors' value='" + MachCode + "'>");
 
-        _returnRightPanelData = _strHtml.ToString();
-        return _returnRightPanelData;
+        return _strHtml.ToString();
     }
     #endregion
 }
