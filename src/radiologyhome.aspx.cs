@@ -82,8 +82,8 @@ public partial class RD_RadiologyHome : System.Web.UI.Page
 
         int curCol = 0;
         int sleft = 0;
-        int nStart = 0;
-        int nEnd = 0;     
+        int nCurrentPage = 0;
+        int nDisplayCount = 0;     
         int nSlotCount = 0;
         int nTotalWidth = 0;
         int _nSlotCount;
@@ -144,8 +144,8 @@ public partial class RD_RadiologyHome : System.Web.UI.Page
             }
             nCnt = dtMachineSchedule.DefaultView.ToTable(true, "MachineCode").Rows.Count;
 
-            nStart = Conversions.ToInteger(paramData["Page"]);
-            nEnd = Conversions.ToInteger(paramData["DisplayCount"]);
+            nCurrentPage = Conversions.ToInteger(paramData["Page"]);
+            nDisplayCount = Conversions.ToInteger(paramData["DisplayCount"]);
 
             #region "Schedule Display"
 
@@ -177,15 +177,15 @@ public partial class RD_RadiologyHome : System.Web.UI.Page
                     }                  
                     
 
-                    if (curCol >= nStart * nEnd + 1 & curCol < nStart * nEnd + 1 + nEnd)
+                    if (curCol >= nCurrentPage * nDisplayCount + 1 & curCol < nCurrentPage * nDisplayCount + 1 + nDisplayCount)
                     {
-                        nSlotCount = Conversions.ToInteger(Interaction.IIf((nCnt < nEnd), nCnt, nEnd));
+                        nSlotCount = Conversions.ToInteger(Interaction.IIf((nCnt < nDisplayCount), nCnt, nDisplayCount));
 
                         dtTimeStart = Conversions.ToDate(_sched["FromTime"]);
                         if (Operators.CompareString(lastCode, "", false) == 0 | _iCG == 1)
                         {
 
-                            _strHtml.Append("<div class='divDocOuter' style='width:" + Interaction.IIf((nCnt < nEnd), Conversion.Int(100d / nCnt), Conversion.Int(100d / nEnd)) + "%'>");
+                            _strHtml.Append("<div class='divDocOuter' style='width:" + Interaction.IIf((nCnt < nDisplayCount), Conversion.Int(100d / nCnt), Conversion.Int(100d / nDisplayCount)) + "%'>");
                             _strHtml.AppendLine("<div title='" + Strings.StrConv(Conversions.ToString(_sched["MachineName"]), VbStrConv.ProperCase, 0) + "' class='DoctorHead'>" + Strings.StrConv(Conversions.ToString(_sched["MachineName"]), VbStrConv.ProperCase, 0) + "</div>");
                             _strHtml.AppendLine("    <div class='DocDiv' id='DocDiv" + Conversions.ToString(curCol) + "'>");                          
                             lastCode = Conversions.ToString(_sched["Machinecode"]);
@@ -513,8 +513,8 @@ public partial class RD_RadiologyHome : System.Web.UI.Page
                             _sTag = "";
                         }                        
                         _strHtml.AppendLine("<div class='WCPer'></div>");                        
-                        _strHtml.AppendLine("<input type='hidden' id='txtCurPage' value='" + Conversions.ToString(nStart) + "'/>");
-                        _strHtml.AppendLine("<input type='hidden' id='txtPageCount' value='" + Conversions.ToString((Math.Ceiling((double)nCnt / nEnd) - 1)) + "'/>");
+                        _strHtml.AppendLine("<input type='hidden' id='txtCurPage' value='" + Conversions.ToString(nCurrentPage) + "'/>");
+                        _strHtml.AppendLine("<input type='hidden' id='txtPageCount' value='" + Conversions.ToString((Math.Ceiling((double)nCnt / nDisplayCount) - 1)) + "'/>");
                         _strHtml.AppendLine("<input type='hidden' id='txtCurDate' value='" + sDate.ToString("dd/MM/yyyy", CultureInfo.InvariantCulture) + "'/>");
                         if (Operators.CompareString(lastCode, "", false) == 0)
                         {
@@ -588,8 +588,8 @@ public partial class RD_RadiologyHome : System.Web.UI.Page
 
         int curCol = 0;
         int sleft = 0;
-        int nStart = 0;
-        int nEnd = 0;
+        int nCurrentPage = 0;
+        int nDisplayCount = 0;
         int nSlotCount = 0;
         int nTotalWidth = 0;
         int _nSlotCount;
@@ -648,8 +648,8 @@ public partial class RD_RadiologyHome : System.Web.UI.Page
             }
             nCnt = dtMachineSchedule.DefaultView.ToTable(true, "MachineCode").Rows.Count;
 
-            nStart = Conversions.ToInteger(paramData["Page"]);
-            nEnd = Conversions.ToInteger(paramData["DisplayCount"]);
+            nCurrentPage = Conversions.ToInteger(paramData["Page"]);
+            nDisplayCount = Conversions.ToInteger(paramData["DisplayCount"]);
 
             #region "Schedule Display"
 
@@ -687,13 +687,13 @@ public partial class RD_RadiologyHome : System.Web.UI.Page
                         curCol = curCol - 1;
                     }
 
-                    if (curCol >= nStart * nEnd + 1 & curCol < nStart * nEnd + 1 + nEnd)
+                    if (curCol >= nCurrentPage * nDisplayCount + 1 & curCol < nCurrentPage * nDisplayCount + 1 + nDisplayCount)
                     {
-                        nSlotCount = Conversions.ToInteger(Interaction.IIf((nCnt < nEnd), nCnt, nEnd));
+                        nSlotCount = Conversions.ToInteger(Interaction.IIf((nCnt < nDisplayCount), nCnt, nDisplayCount));
                         dtTimeStart = Conversions.ToDate(_sched["FromTime"]);
                         if (Operators.CompareString(lastCode, "", false) == 0 | _iCG == 1)
                         {
-                            _strHtml.Append("<div class='divDocOuter' style='width:" + Interaction.IIf((nCnt < nEnd), Conversion.Int(100d / nCnt), Conversion.Int(100d / nEnd)) + "%'>");
+                            _strHtml.Append("<div class='divDocOuter' style='width:" + Interaction.IIf((nCnt < nDisplayCount), Conversion.Int(100d / nCnt), Conversion.Int(100d / nDisplayCount)) + "%'>");
                             _strHtml.AppendLine("<div title='" + Strings.StrConv(Conversions.ToString(_sched["MachineName"]), VbStrConv.ProperCase, 0) + "' class='DoctorHead'>" + Strings.StrConv(Conversions.ToString(_sched["MachineName"]), VbStrConv.ProperCase, 0) + "</div>");
                             _strHtml.AppendLine("    <div class='DocDiv' id='DocDiv" + Conversions.ToString(curCol) + "'>");
                             lastCode = Conversions.ToString(_sched["Machinecode"]);
@@ -1075,8 +1075,8 @@ public partial class RD_RadiologyHome : System.Web.UI.Page
                             _sTag = "";
                         }
                         _strHtml.AppendLine("<div class='WCPer'></div>");
-                        _strHtml.AppendLine("<input type='hidden' id='txtCurPage' value='" + Conversions.ToString(nStart) + "'/>");
-                        _strHtml.AppendLine("<input type='hidden' id='txtPageCount' value='" + Conversions.ToString((Math.Ceiling((double)nCnt / nEnd) - 1)) + "'/>");
+                        _strHtml.AppendLine("<input type='hidden' id='txtCurPage' value='" + Conversions.ToString(nCurrentPage) + "'/>");
+                        _strHtml.AppendLine("<input type='hidden' id='txtPageCount' value='" + Conversions.ToString((Math.Ceiling((double)nCnt / nDisplayCount) - 1)) + "'/>");
                         _strHtml.AppendLine("<input type='hidden' id='txtCurDate' value='" + sDate.ToString("dd/MM/yyyy", CultureInfo.InvariantCulture) + "'/>");
                         if (Operators.CompareString(lastCode, "", false) == 0)
                         {
@@ -1149,7 +1149,6 @@ public partial class RD_RadiologyHome : System.Web.UI.Page
 
         int curCol = 0;
         int sleft = 0;
-        int nEnd = 0;
         int nSlotCount = 0;
         int nTotalWidth = 0;
         int slotpos = 0;
@@ -1160,8 +1159,6 @@ public partial class RD_RadiologyHome : System.Web.UI.Page
 
         try
         {
-            nEnd = nDisplayCount;
-
             if (Operators.CompareString(sDate, "", false) == 0)
             {
                 dtDate = System.DateTime.Today;
@@ -1209,10 +1206,10 @@ public partial class RD_RadiologyHome : System.Web.UI.Page
             foreach (DoctorDto objDoctor in lstDoctor)
             {
                 curCol = curCol + 1;            
-                if (curCol >= nCurrentPage * nEnd + 1 & curCol < nCurrentPage * nEnd + 1 + nEnd)
+                if (curCol >= nCurrentPage * nDisplayCount + 1 & curCol < nCurrentPage * nDisplayCount + 1 + nDisplayCount)
                 {
-                    nSlotCount = Conversions.ToInteger(Interaction.IIf((nCnt < nEnd), nCnt, nEnd));
-                    _strHtml.Append("<div class='divDocOuter' style='width:" + Interaction.IIf((nCnt < nEnd), Conversion.Int(100d / nCnt), Conversion.Int(100d / nEnd)) + "%'>");
+                    nSlotCount = Conversions.ToInteger(Interaction.IIf((nCnt < nDisplayCount), nCnt, nDisplayCount));
+                    _strHtml.Append("<div class='divDocOuter' style='width:" + Interaction.IIf((nCnt < nDisplayCount), Conversion.Int(100d / nCnt), Conversion.Int(100d / nDisplayCount)) + "%'>");
                     _strHtml.AppendLine("<div title='Dr. " + Strings.StrConv(objDoctor.DocName.Trim() + " (" + objDoctor.Speciality.Trim(), VbStrConv.ProperCase, 0) + ")' class='DoctorHead'>Dr. " + Strings.StrConv(objDoctor.DocName.Trim() + " (" + objDoctor.Speciality.Trim(), VbStrConv.ProperCase, 0) + ")</div>");
                     _strHtml.AppendLine("    <div class='DocDiv' id='DocDiv" + Conversions.ToString(curCol) + "'>");
                     slotpos = 1;
@@ -1300,7 +1297,7 @@ public partial class RD_RadiologyHome : System.Web.UI.Page
 
             _strHtml.AppendLine(FillAppSummary(dtAppointment, dtDate, dtDate, sMachines));
             _strHtml.AppendLine("<input type='hidden' id='txtCurPage' value='" + Conversions.ToString(nCurrentPage) + "'/>");
-            _strHtml.AppendLine("<input type='hidden' id='txtPageCount' value='" + Conversions.ToString((Math.Ceiling((double)nCnt / nEnd) - 1)) + "'/>");
+            _strHtml.AppendLine("<input type='hidden' id='txtPageCount' value='" + Conversions.ToString((Math.Ceiling((double)nCnt / nDisplayCount) - 1)) + "'/>");
             _strHtml.AppendLine("<input type='hidden' id='txtCurDate' value='" + dtDate.ToString("dd/MM/yyyy", CultureInfo.InvariantCulture) + "'/>");
             _strHtml.AppendLine("</div>");
             Response.Write(_strHtml.ToString());
